@@ -11,7 +11,8 @@ namespace UnityEngine {
 		public static List<GameObject> Scene = new List<GameObject>();
 		public static List<GameObject> Kept = new List<GameObject>();
 		public static Dictionary<string, System.Action> Scenes = new Dictionary<string, System.Action>();
-		public static string SceneName, pending;
+		public static string SceneName;
+		internal static string pending;
 		internal static List<(MonoBehaviour b, IEnumerator e, float wait)> routines = new List<(MonoBehaviour, IEnumerator, float)>();
 
 		public static void Reset() {
@@ -27,7 +28,7 @@ namespace UnityEngine {
 		public static List<MonoBehaviour> Scripts(IEnumerable<GameObject> objects) =>
 			objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
-		public static object Send(object target, string method, params object[] args) =>
+		public static void Send(object target, string method, params object[] args) =>
 			target.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)?.Invoke(target, args);
 
 		static void Awake(GameObject root) {
