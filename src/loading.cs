@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 using UnityEngine.Advertisements;
 public class loading : MonoBehaviour {
@@ -21,7 +22,9 @@ public class loading : MonoBehaviour {
 			Debug.Log("Platform not supported");
 		}
 	}
-	void Start () {
+	IEnumerator Start () {
+		// Initialize answers later, so wait until the ad is ready before showing it.
+		while (!Advertisement.IsReady()) yield return null;
 		Show_ads ();
 	}
 

@@ -1,5 +1,5 @@
-// Stand-in for the Unity ads service: no advert is shown; Show answers Finished once Initialize has
-// been called, else Failed.
+// Stand-in for the Unity ads service: no advert is shown. Initialize answers a frame later, as the
+// service does not answer at once: from then on IsReady is true and Show answers Finished, before that Failed.
 namespace UnityEngine.Advertisements {
 	public enum ShowResult { Failed, Skipped, Finished }
 
@@ -10,14 +10,16 @@ namespace UnityEngine.Advertisements {
 	public static class Advertisement {
 		public static bool isSupported = true;
 		public static bool allowPrecache;
-		static bool initialized;
+		static int readyFrame = int.MaxValue;
 
 		public static void Initialize(string appId, bool testMode) {
-			initialized = true;
+			readyFrame = Time.frameCount + 1;
 			System.Console.WriteLine("ads: initialised " + appId + (testMode ? " (test mode)" : ""));
 		}
 
+		public static bool IsReady() => Time.frameCount >= readyFrame;
+
 		public static void Show(string placementId, ShowOptions options) =>
-			options.resultCallback(initialized ? ShowResult.Finished : ShowResult.Failed);
+			options.resultCallback(IsReady() ? ShowResult.Finished : ShowResult.Failed);
 	}
 }

@@ -28,15 +28,16 @@ namespace UnityEngine {
 		public static List<MonoBehaviour> Scripts(IEnumerable<GameObject> objects) =>
 			objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
-		public static void Send(object target, string method, params object[] args) =>
+		public static object Send(object target, string method, params object[] args) =>
 			target.GetType().GetMethod(method, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance)?.Invoke(target, args);
 
 		static void Awake(GameObject root) {
 			foreach (var b in Scripts(All(root))) Send(b, "Awake");
 		}
 
-		/// <summary>One frame of the given length: a pending level load, Start, Update, then coroutines.</summary>
+		/// <summary>One frame of the given length: a pending level load, Start (run as a coroutine when it is one), Update, then coroutines.</summary>
 		public static void Frame(float seconds) {
+			Time.frameCount++;
 			if (pending != null) {
 				foreach (var g in Scene.Except(Kept).ToList()) Object.Destroy(g);
 				SceneName = pending;
@@ -45,7 +46,7 @@ namespace UnityEngine {
 				foreach (var g in Scene.Except(Kept).ToList()) Awake(g);
 			}
 			Time.deltaTime = seconds * Time.timeScale;
-			foreach (var b in Scripts(Objects()).Where(b => !b.started)) { b.started = true; Send(b, "Start"); }
+			foreach (var b in Scripts(Objects()).Where(b => !b.started)) { b.started = true; if (Send(b, "Start") is IEnumerator e) Resume(b, e); }
 			foreach (var b in Scripts(Objects())) if (b.gameObject.activeInHierarchy && !b.gameObject.destroyed) Send(b, "Update");
 			foreach (var r in routines.ToList()) {
 				routines.Remove(r);
@@ -210,6 +211,7 @@ namespace UnityEngine {
 	public static class Time {
 		public static float deltaTime;
 		public static float timeScale = 1;
+		public static int frameCount;
 	}
 
 	public static class Input {
