@@ -160,7 +160,7 @@ public class JobTests {
 	public void Loading_shows_an_advert_then_loads_the_game() {
 		Play("start_game;play_game;restart_btn");
 		Assert.StartsWith("[loading]", Last(Then("wait 2.9")));
-		Assert.Single(output.ToString().Split("The ad was successfully shown.").Skip(1));
+		Assert.Equal(1, output.ToString().Split("The ad was successfully shown.").Length - 1);
 		Assert.DoesNotContain("The ad failed", output.ToString());
 		Assert.StartsWith("[Game]", Last(Then("wait 0.2")));
 	}
