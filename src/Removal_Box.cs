@@ -16,7 +16,6 @@ public class Removal_Box : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(Collider other){
 
-		var name_ = other.transform.gameObject;
-		Destroy (name_);
+		Destroy (other.transform.gameObject);
 	}
 }
