@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // Each test plays commands through the host example's scenes as a user types them.
-public class JobTests {
+public class GameTests {
 	StringWriter output = new StringWriter();
 
 	string Play(string commands) {
